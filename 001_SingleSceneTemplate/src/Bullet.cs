@@ -104,7 +104,7 @@ public class Bullet : MonoBehaviour
     }
 
     CharacterDamage targetCharacter_npc;
-    MIBERIOCharacterDamage targetCharacter;
+    S3DCharacterDamage targetCharacter;
     GameObject head;
     GameObject body;
 
@@ -190,9 +190,9 @@ public class Bullet : MonoBehaviour
                                             isPlayer_: isPlayer,
                                             isExplosion_: isExplosion);
             }
-            else if (targetEnemy.transform.GetComponentInParent<MIBERIOCharacterDamage>())        //when target is player
+            else if (targetEnemy.transform.GetComponentInParent<S3DCharacterDamage>())        //when target is player
             {
-                targetCharacter = targetEnemy.transform.GetComponentInParent<MIBERIOCharacterDamage>();
+                targetCharacter = targetEnemy.transform.GetComponentInParent<S3DCharacterDamage>();
                 if (targetEnemy.CompareTag("Head")) // when head is hit
                 {
                     targetCharacter.hitHeadShot = true;

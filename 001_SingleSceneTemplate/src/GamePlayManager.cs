@@ -128,6 +128,8 @@ public class GamePlayManager : MonoBehaviour
 
         CharacterDamage.OnCharacterDied += CharacterDamage_OnCharacterDied;
 
+        S3DCharacterDamage.onDie += S3DCharacterDamage_onDie;
+
         SimpleVehicle.OnEnemyCarEscaped += SimpleVehicle_OnEnemyCarEscaped;
 
         Drone.OnDroneCameraCaught += Drone_OnCaught;
@@ -168,6 +170,8 @@ public class GamePlayManager : MonoBehaviour
         CharacterBehaviour.OnCharacterEscaped -= CharacterBehaviour_OnCharacterEscaped;
 
         CharacterDamage.OnCharacterDied -= CharacterDamage_OnCharacterDied;
+
+        S3DCharacterDamage.onDie -= S3DCharacterDamage_onDie;
 
         SimpleVehicle.OnEnemyCarEscaped -= SimpleVehicle_OnEnemyCarEscaped;
 

@@ -1,0 +1,7 @@
+public enum CharacterTypeEnum
+{
+    POLICE,
+    CIVILIAN,
+    CIVILIANMALE,
+    ENEMY
+}
