@@ -13,12 +13,15 @@ public static class Scenes
     {
         Host.Register("MenuScene", MenuScene);
         Host.Register("LoadingScene", LoadingScene);
+        Host.Register("GamePlayScene", GamePlayScene.Build);
     }
 
-    public static GameObject Make(string name, Component parent = null, bool active = true)
+    // parent: a GameObject or a Component, or null for a root object.
+    public static GameObject Make(string name, UnityEngine.Object parent = null, bool active = true)
     {
         GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
+        GameObject parentObject = parent as GameObject;
+        if (parent != null) go.transform.parent = parentObject != null ? parentObject.transform : ((Component)parent).transform;
         go.SetActive(active);
         return go;
     }
@@ -29,14 +32,14 @@ public static class Scenes
         return go;
     }
 
-    public static Text Label(string name, Component parent, string text, bool active = true)
+    public static Text Label(string name, UnityEngine.Object parent, string text, bool active = true)
     {
         Text label = Make(name, parent, active).AddComponent<Text>();
         label.text = text;
         return label;
     }
 
-    public static Button Btn(string name, Component parent, string text, Action<Button> onClick, string tag = "Untagged")
+    public static Button Btn(string name, UnityEngine.Object parent, string text, Action<Button> onClick, string tag = "Untagged")
     {
         Button button = Label(name, parent, text).gameObject.AddComponent<Button>();
         button.tag = tag;

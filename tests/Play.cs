@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using SingleSceneTemplate;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,24 +12,43 @@ public static class Play
 {
     static StringWriter output;
 
-    public static void Start(string scene, int level = 0)
+    public static void Start(string scene, int level = 0, int gun = 1)
     {
         SessionManager.currentLevelNumber = level;
         SessionManager.screenNo = 0;
         SessionManager.LEVEL_END = false;
         SessionManager.isSlowMotion = false;
-        SessionManager.currentSelectedGunIndex = 1;
+        SessionManager.currentSelectedGunIndex = gun;
         SessionManager.loadingSceneIndex = Constants.SceneNameEnum.GamePlayScene;
         output = new StringWriter();
         Console.SetOut(output);
         Program.Start(scene);
     }
 
-    // Runs the commands and returns what they printed, "screen" included.
+    // Runs the commands and returns what was printed since the last run or the start.
     public static string Run(params string[] commands)
     {
-        output.GetStringBuilder().Clear();
         foreach (string command in commands) Program.Run(command);
-        return output.ToString();
+        string printed = output.ToString();
+        output.GetStringBuilder().Clear();
+        return printed;
+    }
+
+    // A level of the GamePlayScene, past its objective screen.
+    public static void Level(int level, int gun = 1)
+    {
+        Start("GamePlayScene", level, gun);
+        Run("click StartButton");
+    }
+
+    // Any object of the scene by name, active or not.
+    public static T Get<T>(string name)
+    {
+        return GameObject.all.First(g => g.name == name).GetComponent<T>();
+    }
+
+    public static GameObject Get(string name)
+    {
+        return Get<Transform>(name).gameObject;
     }
 }

@@ -49,10 +49,14 @@ public class LevelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The slow-motion last shot plays at a tenth of normal speed.
+    /// The slow-motion last shot plays at a tenth of normal speed, and the characters and the drone
+    /// hold still, so that the bullet meets its target where the shot found it.
     /// </summary>
     public void SlowDownEnvironment()
     {
         Time.timeScale = 0.1f;
+        foreach (GameObject character in _characters)
+            character.GetComponent<CharacterBehaviour>().enabled = false;
+        if (drone) drone.enabled = false;
     }
 }
