@@ -124,7 +124,7 @@ public static class GamePlayScene
 
     static LevelScript Level(string name)
     {
-        return Make(name, null, false).AddComponent<LevelScript>();
+        return Make(name + "Level", null, false).AddComponent<LevelScript>();
     }
 
     // A character: a body (tag Flesh) with its head (tag Head) as its first child, both on layer 15.

@@ -123,9 +123,9 @@ public class LevelTests
         won = Play.Run("wait 0.2", "screen");
         Assert.Contains("LevelComplete: MISSION COMPLETE", won);
         Assert.Contains("[audio] play LevelCompleteSound", won);
-        Assert.True(Play.Get("Highway").activeSelf);
+        Assert.True(Play.Get("HighwayLevel").activeSelf);
         Assert.Contains("[ads] ShowAd 2", Play.Run("wait 1"));
-        Assert.False(Play.Get("Highway").activeSelf);
+        Assert.False(Play.Get("HighwayLevel").activeSelf);
         string next = Play.Run("click NextButton", "wait 0.1", "screen");
         Assert.Equal(4, SessionManager.currentLevelNumber);
         Assert.Contains("LevelSelection: SELECT LEVEL", next);

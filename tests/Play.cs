@@ -51,4 +51,16 @@ public static class Play
     {
         return Get<Transform>(name).gameObject;
     }
+
+    // Aims at the target and fires one shot, then runs the commands after it.
+    public static string Shoot(string target, params string[] then)
+    {
+        Run("aim " + target, "press FireButton", "release FireButton");
+        return Run(then);
+    }
+
+    public static string Hint(Constants.LevelFailHintEnum hint)
+    {
+        return "FailHint: " + Constants.LevelFailHintTexts(hint);
+    }
 }
