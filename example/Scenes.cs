@@ -14,6 +14,7 @@ public static class Scenes
         Host.Register("MenuScene", MenuScene);
         Host.Register("LoadingScene", LoadingScene);
         Host.Register("GamePlayScene", GamePlayScene.Build);
+        Host.Register("GameScene-Experiments", ExperimentsScene.Build);
     }
 
     // parent: a GameObject or a Component, or null for a root object.
