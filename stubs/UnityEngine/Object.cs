@@ -204,7 +204,7 @@ namespace UnityEngine
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
-        public bool IsChildOf(Transform t)
+        internal bool IsChildOf(Transform t)
         {
             for (Transform p = this; p is object; p = p.parentTransform)
                 if (ReferenceEquals(p, t)) return true;
