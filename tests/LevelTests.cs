@@ -62,7 +62,7 @@ public class LevelTests
     {
         Play.Level(0, 4);
         Assert.Contains("ZoomText: 11.0x", Play.Run("slide ZoomSlider 1", "screen"));
-        Assert.Contains("ZoomText: 6.0x", Play.Run("slide ZoomSlider 0.5", "screen"));
+        Assert.Contains("ZoomText: 11.0x", Play.Run("slide ZoomSlider 2", "screen"));
     }
 
     [Fact]

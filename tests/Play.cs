@@ -52,11 +52,10 @@ public static class Play
         return Get<Transform>(name).gameObject;
     }
 
-    // Aims at the target and fires one shot, then runs the commands after it.
+    // Aims at the target and fires one shot, then runs the commands after it; returns all they printed.
     public static string Shoot(string target, params string[] then)
     {
-        Run("aim " + target, "press FireButton", "release FireButton");
-        return Run(then);
+        return Run("aim " + target, "press FireButton", "release FireButton") + Run(then);
     }
 
     public static string Hint(Constants.LevelFailHintEnum hint)

@@ -10,6 +10,8 @@ public class TargetTests
     {
         Level(0);
         Assert.Contains("KillsText: 1/2", Shoot("Robber2", "screen"));
+        Assert.Contains("KillsText: 1/2", Shoot("Robber2", "wait 3", "screen"));
+        Assert.Contains("LevelComplete: MISSION COMPLETE", Shoot("Robber1Head", "wait 12", "screen"));
         Level(0);
         Assert.DoesNotContain("LevelFail", Shoot("Police", "wait 2.9", "screen"));
         Assert.Contains(Hint(POLICE_KILL), Run("wait 0.2", "screen"));
@@ -63,7 +65,7 @@ public class TargetTests
     public void TheTyreStopsTheCarAndExplosionsCountTheJeepsAndTheDrone()
     {
         Level(3);
-        Shoot("CarTyre", "wait 1");
+        Assert.DoesNotContain("[audio] play AlertSound", Shoot("CarTyre", "wait 1"));
         Vector3 stopped = Get("GetawayCar").transform.position;
         Assert.Contains("LevelComplete: MISSION COMPLETE", Run("wait 2.1", "screen"));
         Assert.Equal(stopped.ToString(), Get("GetawayCar").transform.position.ToString());

@@ -25,12 +25,12 @@ public class GamePlayUIManager : MonoBehaviour, IPointerDownHandler, IPointerUpH
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (OnButtonDown != null) OnButtonDown(eventData.pointerPress);
+        if (OnButtonDown != null) OnButtonDown(eventData.pointerEnter);
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (OnButtonUp != null) OnButtonUp(eventData.pointerPress);
+        if (OnButtonUp != null) OnButtonUp(eventData.pointerEnter);
     }
 
     public void OnPauseButtonClick()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A level character's health. At 0 hit points the character is dead, exploded if an explosion did
-/// it, a sniper's laser goes off, and onDie is raised.
+/// it, a sniper's laser goes off, its colliders take no more hits, and onDie is raised.
 /// </summary>
 public class S3DCharacterDamage : MonoBehaviour
 {
@@ -22,6 +22,12 @@ public class S3DCharacterDamage : MonoBehaviour
         character.isDead = true;
         character.isExploded = isExplosion_;
         if (character.sniper) character.sniper.TurnOffLaser();
+        // Disabled colliders on Default layer 0 stop further hits from registering on the body.
+        foreach (CapsuleCollider part in GetComponentsInChildren<CapsuleCollider>())
+        {
+            part.gameObject.layer = 0;
+            part.enabled = false;
+        }
         if (onDie != null) onDie(gameObject);
     }
 }

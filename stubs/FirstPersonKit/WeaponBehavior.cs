@@ -43,12 +43,13 @@ public class WeaponBehavior : MonoBehaviour
 
         Transform cam = Camera.main.transform;
         RaycastHit hit;
-        bool hitCharacter = false;
+        bool hitTarget = false;
         if (Physics.Raycast(new Ray(cam.position, cam.forward), out hit))
         {
             CharacterDamage npc = hit.collider.GetComponentInParent<CharacterDamage>();
             S3DCharacterDamage character = hit.collider.GetComponentInParent<S3DCharacterDamage>();
-            hitCharacter = npc || character;
+            hitTarget = npc || character || hit.collider.GetComponent<BurstTire>() || hit.collider.GetComponentInParent<ExplosiveObject>()
+                || hit.collider.GetComponentInParent<Drone>();
             if (BulletTimeEffect == null || !BulletTimeEffect(weaponEffects, this, hit, bulletPrefab, damage, cam.forward, cam.position, transform, true, false))
             {
                 weaponEffects.ImpactEffects(hit.collider, hit.point, false, false, hit.normal);
@@ -75,7 +76,7 @@ public class WeaponBehavior : MonoBehaviour
         if (!firstShotFired)
         {
             firstShotFired = true;
-            if (!hitCharacter && OnFirstShotMissed != null) OnFirstShotMissed();
+            if (!hitTarget && OnFirstShotMissed != null) OnFirstShotMissed();
         }
     }
 }

@@ -40,8 +40,9 @@ namespace UnityEngine.UI
             get { return current; }
             set
             {
-                current = value;
-                onValueChanged.Invoke(value);
+                // Kept within the slider's range, 0 to 1.
+                current = Math.Min(Math.Max(value, 0f), 1f);
+                onValueChanged.Invoke(current);
             }
         }
 
@@ -59,7 +60,7 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public GameObject pointerPress;
+        public GameObject pointerEnter;
     }
 
     public interface IPointerClickHandler
