@@ -98,7 +98,7 @@ public static class GamePlayScene
 
         var levels = new List<LevelScript> { Street(), Rooftops(mainCamera.transform), Hostage(), Highway(), Harbour(player.transform), Storm(player, rain) };
         manager._levelsArr = levels.ConvertAll(l => l.gameObject).ToArray();
-        manager._playerTransforms = levels.ConvertAll(l => Place(Make(l.name + "PlayerSpot", l), 0f, 6f, 0f).transform).ToArray();
+        manager._playerTransforms = levels.ConvertAll(l => Place(Make(l.name + "PlayerSpot", l), levels.IndexOf(l), 6f, 0f).transform).ToArray();
     }
 
     // The bullet-time bullet: its clip's events trail it, slow time, send it at the enemy and drop its parts.

@@ -14,7 +14,7 @@ public class LevelTests
         Assert.Contains("ObjectiveText: " + EconomyManager._objectiveTxts[5], shown);
         Assert.Contains("CoinsText: 350", shown);
         Assert.Contains("XPText: 175", shown);
-        Assert.Equal("(0.0, 6.0, 0.0)", Play.Get("Player").transform.position.ToString());
+        Assert.Equal("(5.0, 6.0, 0.0)", Play.Get("Player").transform.position.ToString());
         Assert.Equal(7f, Play.Get<GamePlayUIManager>("HUD")._sliderController.sliderXFactorValue);
         Assert.Equal("NightSky", RenderSettings.skybox.name);
         Assert.Equal("6/6", Play.Get<Text>("AmmoText").text);
@@ -131,7 +131,8 @@ public class LevelTests
         Assert.Contains("LevelSelection: SELECT LEVEL", next);
 
         Play.Level(5);
-        Play.Run("aim DealerHead", "press FireButton", "release FireButton", "wait 12", "click NextButton");
+        Play.Run("aim DealerHead", "press FireButton", "release FireButton", "wait 12");
+        Assert.Contains("[ads] SubmitScore leaderboard_total_kills 1", Play.Run("click NextButton"));
         Assert.Equal(0, SessionManager.currentLevelNumber);
     }
 

@@ -54,8 +54,8 @@ public class MenuTests
         Assert.Equal(3, SessionManager.currentSelectedGunIndex);
         Assert.Contains("StoreHeader: ", store);
         Assert.Contains("LevelSelection: SELECT LEVEL", Play.Run("click StoreBackButton", "screen"));
-        Assert.Contains("[scene] LoadingScene", Play.Run("click StoreButton", "click StorePlayButton"));
-        Assert.Equal(Constants.SceneNameEnum.GamePlayScene, SessionManager.loadingSceneIndex);
+        string played = Play.Run("click StoreButton", "click StorePlayButton", "wait 0.1");
+        Assert.Contains("[scene] LoadingScene\n[scene] GamePlayScene", played.Replace("\r", ""));
     }
 
     [Fact]

@@ -19,7 +19,7 @@ public static class Play
         SessionManager.LEVEL_END = false;
         SessionManager.isSlowMotion = false;
         SessionManager.currentSelectedGunIndex = gun;
-        SessionManager.loadingSceneIndex = Constants.SceneNameEnum.GamePlayScene;
+        SessionManager.loadingSceneIndex = Constants.SceneNameEnum.MenuScene;
         output = new StringWriter();
         Console.SetOut(output);
         Program.Start(scene);

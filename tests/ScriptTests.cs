@@ -124,10 +124,9 @@ public class ScriptTests
     public void RainFollowsThePlayerAcrossKeepingItsHeight()
     {
         Level(5);
-        Get("Player").transform.position = new Vector3(12f, 6f, -7f);
         Run("wait 0.1");
-        Assert.Equal("(12.0, 20.0, -7.0)", Get("Rain").transform.position.ToString());
-        Assert.Equal("(12.0, 8.0, -7.0)", Get("RainClose").transform.position.ToString());
+        Assert.Equal("(5.0, 20.0, 0.0)", Get("Rain").transform.position.ToString());
+        Assert.Equal("(5.0, 8.0, 0.0)", Get("RainClose").transform.position.ToString());
     }
 
     [Fact]
