@@ -46,15 +46,11 @@ public static class ExperimentsScene
         spline.speed = 20f;
         spline.waypoints = new[] { Place(Make("Waypoint1"), 0f, 20f, 0f).transform, Place(Make("Waypoint2"), 30f, 25f, 30f).transform };
         chopperScript intro = chopper.AddComponent<chopperScript>();
-        intro.chopper = chopper;
         intro.chopperCamera = Make("ChopperCamera");
         intro.chopperCamera.AddComponent<Camera>();
-        intro.fpcCamera = Make("FPCCamera").AddComponent<Camera>();
-        intro.fpc_Player = Make("FPCPlayer");
         intro.tpc_Parent = Place(Make("TPCParent"), 0f, 1f, -45f);
         intro.tpc_Player = Make("TPCPlayer", intro.tpc_Parent);
         intro.tpc_Player.AddComponent<Animation>().AddClip(Clip("Run", 1f), "Run");
-        intro.gunView = Make("GunView").AddComponent<Camera>();
         intro.gunMesh = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {

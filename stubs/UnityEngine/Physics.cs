@@ -36,7 +36,7 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point, normal;
-        public float distance;
+        internal float distance;
     }
 
     public static class Physics
