@@ -106,7 +106,11 @@ public class LevelTests
         Play.Level(1);
         string shown = Play.Run("press FireButton", "release FireButton", "wait 2.1");
         Assert.True(Play.Get<LineRenderer>("Laser").enabled);
-        shown = Play.Run("wait 20", "screen");
+        LaserScopeCSharp scope = Play.Get<LaserScopeCSharp>("Laser");
+        string firstPoint = scope.targetSpawnPoint.name;
+        Play.Run("wait 5");
+        Assert.NotEqual(firstPoint, scope.targetSpawnPoint.name);
+        shown = Play.Run("wait 15", "screen");
         Assert.Contains("[vibrate]", shown);
         Assert.Contains("[audio] play GlassBreakSound", shown);
         Assert.Contains("MirrorImage: ", shown);

@@ -16,6 +16,12 @@ public class TargetTests
         Assert.DoesNotContain("LevelFail", Shoot("Police", "wait 2.9", "screen"));
         Assert.Contains(Hint(POLICE_KILL), Run("wait 0.2", "screen"));
         Level(0);
+        Shoot("Police");
+        Shoot("Robber2");
+        // The last enemy dies within a second of the police officer, as a hit with no slow motion.
+        Get<S3DCharacterDamage>("Robber1").ApplyDamage(100f, Vector3.zero, Vector3.zero, null, true, false);
+        Assert.Contains(Hint(POLICE_KILL), Run("wait 3.1", "screen"));
+        Level(0);
         Assert.Contains(Hint(INNOCENTKILL), Shoot("Civilian", "wait 3.1", "screen"));
         Level(1);
         Assert.Contains(Hint(WRONG_GUY), Shoot("Bodyguard", "wait 12", "screen"));

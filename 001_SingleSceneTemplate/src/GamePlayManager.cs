@@ -436,7 +436,7 @@ public class GamePlayManager : MonoBehaviour
 
             // Unlike the fail paths this does not set isLevelEnd, so later deaths keep counting;
             // LevelEndCR's LEVEL_END check stops a second end screen.
-            if (EnemyKillCOuntHelper())
+            if (EnemyKillCOuntHelper() && !isLevelEnd)
                 StartCoroutine(LevelEndCR(2f, true));
         }
     }
@@ -465,6 +465,7 @@ public class GamePlayManager : MonoBehaviour
         else if (btn.CompareTag(Constants.TAG_BTN_PAUSE_HOME))
         {
             SessionManager.LEVEL_END = false;
+            Time.timeScale = 1f;
             SessionManager.screenNo = 0;
             SessionManager.shouldEnableLevelSelection = false;
             SessionManager.loadingSceneIndex = Constants.SceneNameEnum.MenuScene;
@@ -485,6 +486,7 @@ public class GamePlayManager : MonoBehaviour
         else if (btn.CompareTag(Constants.TAG_BTN_PAUSE_RESTART))
         {
             SessionManager.LEVEL_END = false;
+            Time.timeScale = 1f;
             SessionManager.loadingSceneIndex = Constants.SceneNameEnum.GamePlayScene;
             SceneManager.LoadScene(Constants.SceneNameEnum.LoadingScene.ToString());
             if (!isLevelEnd)

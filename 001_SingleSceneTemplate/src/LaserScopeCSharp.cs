@@ -86,14 +86,14 @@ public class LaserScopeCSharp : MonoBehaviour
 
             if (playerDistance <= 0.1f)
             {
-                // A name containing "1" selects child 1; any other name selects child 0.
+                // A name containing "1" selects child 0; any other name selects child 1.
                 if (targetSpawnPoint.name.Contains("1"))
                 {
-                    targetSpawnPoint = PlayerHitSpawnPoints.GetChild(1).transform;
+                    targetSpawnPoint = PlayerHitSpawnPoints.GetChild(0).transform;
                 }
                 else
                 {
-                    targetSpawnPoint = PlayerHitSpawnPoints.GetChild(0).transform;
+                    targetSpawnPoint = PlayerHitSpawnPoints.GetChild(1).transform;
                 }
 
 

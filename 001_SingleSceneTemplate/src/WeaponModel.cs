@@ -11,7 +11,7 @@ public class WeaponModel {
         public override string ToString()
         {
             // Throws if weaponAtributes is null.
-            string s = "ID : " + id + "\n" + "Name : " + name + "\n" + "Description : "+ description + "\n"+ weaponAtributes.ToString()+ "\n";
+            string s = "ID : " + id + "\n" + "Name : " + name + "\n" + "Description : "+ description + "\n"+ string.Join<Attributes>("\n", weaponAtributes)+ "\n";
             return s;
         }
     }
@@ -26,6 +26,11 @@ public class WeaponModel {
         public float FIRERATE { get { return fireRate; } }
         public float CLIPSIZE { get { return clipSize; } }
         public int PRICE { get { return price; } }
+
+        public override string ToString()
+        {
+            return "Zoom : " + zoom + "\n" + "Range : " + range + "\n" + "Fire Rate : " + fireRate + "\n" + "Clip Size : " + clipSize + "\n" + "Price : " + price;
+        }
 
         /// <summary>
         /// A call with no arguments binds here rather than to the all-optional constructor below,
