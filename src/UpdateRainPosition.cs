@@ -11,25 +11,21 @@ public class UpdateRainPosition : MonoBehaviour {
 	/// </summary>
 	public virtual void Update () {
 		if (rainObj) {
-			var Vector = rainObj.transform.position;
-			float x;
-			Vector.x = x = gameObject.transform.position.x;
-			rainObj.transform.position = Vector;
-			Vector = rainObj.transform.position;
-			float z;
-			Vector.z = z = gameObject.transform.position.z;
-			rainObj.transform.position = Vector;
+			var position = rainObj.transform.position;
+			position.x = gameObject.transform.position.x;
+			rainObj.transform.position = position;
+			position = rainObj.transform.position;
+			position.z = gameObject.transform.position.z;
+			rainObj.transform.position = position;
 		}
 		
 		if (rainCloseObj) {
-			var Vector = rainCloseObj.transform.position;
-			float x;
-			Vector.x = x = gameObject.transform.position.x;
-			rainCloseObj.transform.position = Vector;
-			Vector = rainCloseObj.transform.position;
-			float z;
-			Vector.z = z = gameObject.transform.position.z;
-			rainCloseObj.transform.position = Vector;
+			var position = rainCloseObj.transform.position;
+			position.x = gameObject.transform.position.x;
+			rainCloseObj.transform.position = position;
+			position = rainCloseObj.transform.position;
+			position.z = gameObject.transform.position.z;
+			rainCloseObj.transform.position = position;
 		}
 	}
 }
