@@ -2,13 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// Something that blows up when shot: it kills the characters and destroys the vehicles within its
-/// radius. A drone's own explosive raises OnDroneDestroyed; any other raises OnDetroyAllVehicles when
+/// radius. A drone's own explosive raises OnDroneDestroyed; any other raises OnDestroyAllVehicles when
 /// it took vehicles with it.
 /// </summary>
 public class ExplosiveObject : MonoBehaviour
 {
-    public delegate void DetroyAllVehicles();
-    public static event DetroyAllVehicles OnDetroyAllVehicles;
+    public delegate void DestroyAllVehicles();
+    public static event DestroyAllVehicles OnDestroyAllVehicles;
 
     public delegate void DroneDestroyed();
     public static event DroneDestroyed OnDroneDestroyed;
@@ -36,9 +36,9 @@ public class ExplosiveObject : MonoBehaviour
         {
             if (OnDroneDestroyed != null) OnDroneDestroyed();
         }
-        else if (vehiclesDestroyed && OnDetroyAllVehicles != null)
+        else if (vehiclesDestroyed && OnDestroyAllVehicles != null)
         {
-            OnDetroyAllVehicles();
+            OnDestroyAllVehicles();
         }
     }
 }

@@ -138,7 +138,7 @@ public class GamePlayManager : MonoBehaviour
 
         LaserScopeCSharp.OnCharacterDied += OnPlayerDeath_Sniper;
 
-        ExplosiveObject.OnDetroyAllVehicles += JeepDestoyed;
+        ExplosiveObject.OnDestroyAllVehicles += JeepDestroyed;
 
         ExplosiveObject.OnDroneDestroyed += DroneDestroyed;
     }
@@ -181,7 +181,7 @@ public class GamePlayManager : MonoBehaviour
 
         LaserScopeCSharp.OnCharacterDied -= OnPlayerDeath_Sniper;
 
-        ExplosiveObject.OnDetroyAllVehicles -= JeepDestoyed;
+        ExplosiveObject.OnDestroyAllVehicles -= JeepDestroyed;
 
         ExplosiveObject.OnDroneDestroyed -= DroneDestroyed;
     }
@@ -436,20 +436,20 @@ public class GamePlayManager : MonoBehaviour
 
             // Unlike the fail paths this does not set isLevelEnd, so later deaths keep counting;
             // LevelEndCR's LEVEL_END check stops a second end screen.
-            if (EnemyKillCOuntHelper() && !isLevelEnd)
+            if (EnemyKillCountHelper() && !isLevelEnd)
                 StartCoroutine(LevelEndCR(2f, true));
         }
     }
 
-    public void JeepDestoyed()
+    public void JeepDestroyed()
     {
-        if (EnemyKillCOuntHelper())
+        if (EnemyKillCountHelper())
             StartCoroutine(LevelEndCR(3f, true));
     }
 
     public void DroneDestroyed()
     {
-        if (EnemyKillCOuntHelper())
+        if (EnemyKillCountHelper())
             StartCoroutine(LevelEndCR(3f, true));
     }
 
@@ -536,9 +536,9 @@ public class GamePlayManager : MonoBehaviour
             }
         }
 
-        // EnemyKillCOuntHelper is evaluated first and always increments the count, even when the
+        // EnemyKillCountHelper is evaluated first and always increments the count, even when the
         // level has already ended.
-        if (EnemyKillCOuntHelper() && !isLevelEnd)
+        if (EnemyKillCountHelper() && !isLevelEnd)
         {
             isLevelEnd = true;
             StartCoroutine(LevelEndCR(3f, true));
@@ -581,7 +581,7 @@ public class GamePlayManager : MonoBehaviour
     /// Increments the kill count, refreshes the HUD and reports whether the level target is
     /// reached. The &gt;= means reaching the target and any kills beyond it both count as a win.
     /// </summary>
-    bool EnemyKillCOuntHelper()
+    bool EnemyKillCountHelper()
     {
         _currentLevelScript.killCount++;
         OnUpdateKillCount();
